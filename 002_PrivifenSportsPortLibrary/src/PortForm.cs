@@ -77,7 +77,7 @@ namespace Privifen.Sports.PortLibrary
             if(allowTcp) { cbType.Items.Add("TCP/IP"); typeEntries.Add(PortType.Tcp); }
             if(allowUdp) { cbType.Items.Add("UDP/IP"); typeEntries.Add(PortType.Udp); }
             // A file is only offered for outbound connections.
-            if(allowFile && (direction == PortDirection.OutBound)) { cbType.Items.Add("File"); typeEntries.Add(PortType.File); }
+            if(allowFile && (direction == PortDirection.Output)) { cbType.Items.Add("File"); typeEntries.Add(PortType.File); }
             // With no type allowed the dialog closes at once without setting DialogResult, so the
             // caller never gets OK.
             if(cbType.Items.Count == 0) { Close(); return; }
@@ -118,11 +118,11 @@ namespace Privifen.Sports.PortLibrary
                     // Index 0 is selected first because setting SelectedItem to a name not in the
                     // list leaves the selection unchanged, and SetupComPort needs a selected item.
                     cbComPortName.SelectedIndex = 0;
-                    cbComPortName.SelectedItem = comPort.ComPortName;
+                    if(cbComPortName.Items.Contains(comPort.ComPortName)) { cbComPortName.SelectedItem = comPort.ComPortName; }
                     if(allowComSettings) {
                         // Displaying settings (including Baud) using cbComBaud.Text is broken in .Net 4. Reverting to selection only.
                         cbComBaud.SelectedIndex = 0;
-                        cbComBaud.SelectedItem = comPort.ComBaud.ToString();
+                        if(cbComBaud.Items.Contains(comPort.ComBaud.ToString())) { cbComBaud.SelectedItem = comPort.ComBaud.ToString(); }
                         rbComDataBitsEight.Checked = (comPort.ComDataBits == 8);
                         rbComDataBitsSeven.Checked = (comPort.ComDataBits == 7);
                         rbComParityNone.Checked = (comPort.ComParity == Parity.None);
@@ -135,7 +135,7 @@ namespace Privifen.Sports.PortLibrary
                     else {
                         // If forceComBaud is not one of the baud list entries, the earlier
                         // selection stays.
-                        cbComBaud.SelectedItem = forceComBaud.ToString();
+                        if(cbComBaud.Items.Contains(forceComBaud.ToString())) { cbComBaud.SelectedItem = forceComBaud.ToString(); }
                         rbComDataBitsEight.Checked = true;
                         rbComParityNone.Checked = true;
                         rbComStopOne.Checked = true;
