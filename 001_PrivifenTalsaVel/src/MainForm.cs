@@ -24,7 +24,7 @@ namespace Privifen.TalsaVel
         private readonly int BUTTON_LOCATION;
         private readonly int FIELD_LENGTH;
 
-        private Port portOut = new UnconfiguredPort(PortDirection.Out);
+        private Port portOut = new UnconfiguredPort(PortDirection.Output);
         private PortForm portForm = new PortForm();
         private object sendButtonLock = new object();
 
@@ -82,7 +82,7 @@ namespace Privifen.TalsaVel
             ReadConfig();
             portOut.Open();
             portForm.Port = portOut;
-            portForm.Direction = PortDirection.Out;
+            portForm.Direction = PortDirection.Output;
             portForm.AllowFile = false;
             labelPortInfo.Text = (portOut != null) ? portOut.Description : "";
             LoadListBox(listBoxHome, listBoxAway);
@@ -162,9 +162,9 @@ namespace Privifen.TalsaVel
                 labelHomeOutput.Text = "Home: " + listHome;
                 labelAwayOutput.Text = "Away: " + listAway;
 
-                // Sending needs a port whose Type is not Unknown; otherwise the operator is told
+                // Sending needs a port whose Type is not Unconfigured; otherwise the operator is told
                 // to set one up.
-                if (portOut.Type != PortType.Unknown)
+                if (portOut.Type != PortType.Unconfigured)
                 {
                     byte[] packet = FormatRTD(listHome, listAway);
 
@@ -501,7 +501,7 @@ namespace Privifen.TalsaVel
                             switch (xmlReader.Name)
                             {
                                 case "Port":
-                                    portOut = Port.FromXml(xmlReader, PortDirection.Out);
+                                    portOut = Port.FromXml(xmlReader, PortDirection.Output);
                                     break;
                                 default:
                                     break;
