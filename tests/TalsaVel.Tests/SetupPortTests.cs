@@ -1,0 +1,136 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using System.Xml;
+using Privifen.Sports.PortLibrary;
+using Xunit;
+
+namespace TalsaVel.Tests
+{
+    public class SetupPortTests
+    {
+        /// <summary>Opens the port dialog from MainForm's button, fills it in on its thread and presses a button.</summary>
+        private static void Dialog(App app, Action<PortForm> fill, string button = "bOK")
+        {
+            app.Click("buttonPortSetup");
+            PortForm dialog = (PortForm)App.WaitForForm(f => f is PortForm && f.Visible);
+            dialog.Invoke((Action)(() => fill(dialog)));
+            dialog.BeginInvoke((Action)(() => App.Get<Button>(dialog, button).PerformClick()));
+        }
+
+        private static T Control<T>(PortForm dialog, string name) => App.Get<T>(dialog, name);
+
+        private static void WaitClosed(App app) => App.WaitFor(() => !App.OpenForms().OfType<PortForm>().Any(f => f.Visible));
+
+        private static string ConfigDescription()
+        {
+            using (XmlTextReader reader = new XmlTextReader(App.ConfigFile))
+            {
+                reader.ReadToFollowing("Port");
+                return Port.FromXml(reader, PortDirection.Output).Description;
+            }
+        }
+
+        private static string Label(App app) => app.Do(() => app.Get<Label>("labelPortInfo").Text);
+
+        /// <summary>Waits for Setup Port's click to end, which changes the port's description.</summary>
+        private static string NewLabel(App app, string before) => App.Wait(() => Label(app) != before ? Label(app) : null);
+
+        [Fact]
+        public void SetupPort_GivesComTcpAndUdpPorts_WritesConfigAndShowsDescription()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int tcp = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Process socat = PortTests.StartLine("/dev/ttyS92");
+            try
+            {
+                using (App app = new App().Start())
+                {
+                    string first = null;
+                    // A new COM port's name (COM1) is not listed here; OK still gives a port on the first listed name.
+                    Dialog(app, d =>
+                    {
+                        Assert.Equal(new object[] { "COM", "TCP/IP", "UDP/IP" }, Control<ComboBox>(d, "cbType").Items.Cast<object>());
+                        first = (string)Control<ComboBox>(d, "cbComPortName").SelectedItem;
+                    });
+                    string label = NewLabel(app, "Unconfigured port");
+                    Assert.StartsWith(first + ", 19200bps, 8N1", label);
+
+                    Dialog(app, d =>
+                    {
+                        Assert.Equal(first, Control<ComboBox>(d, "cbComPortName").SelectedItem);
+                        Control<ComboBox>(d, "cbComPortName").SelectedItem = "/dev/ttyS92";
+                        Control<ComboBox>(d, "cbComBaud").SelectedItem = "9600";
+                        Control<RadioButton>(d, "rbComParityEven").Checked = true;
+                    });
+                    Assert.Equal("/dev/ttyS92, 9600bps, 8E1", NewLabel(app, label));
+                    Assert.Equal("/dev/ttyS92, 9600bps, 8E1", ConfigDescription());
+                    App.WaitFor(() => app.Get<Port>("portOut").Status == PortStatus.Open);
+
+                    Dialog(app, d =>
+                    {
+                        Control<ComboBox>(d, "cbType").SelectedIndex = 1;
+                        Control<TextBox>(d, "tbTcpPort").Text = tcp.ToString();
+                        Control<RadioButton>(d, "rbTcpOut").Checked = true;
+                        Control<TextBox>(d, "tbTcpAddr").Text = "127.0.0.1";
+                    });
+                    using (Socket scoreboard = listener.AcceptSocket())
+                    {
+                        Assert.Equal("TCP (port " + tcp + ") to 127.0.0.1", NewLabel(app, "/dev/ttyS92, 9600bps, 8E1"));
+                        Assert.Equal("TCP (port " + tcp + ") to 127.0.0.1", ConfigDescription());
+                    }
+
+                    Dialog(app, d =>
+                    {
+                        Control<ComboBox>(d, "cbType").SelectedIndex = 2;
+                        Control<TextBox>(d, "tbUdpPort").Text = "4200";
+                    });
+                    Assert.Equal("UDP (port 4200) Broadcast", NewLabel(app, "TCP (port " + tcp + ") to 127.0.0.1"));
+                    Assert.Equal("UDP (port 4200) Broadcast", ConfigDescription());
+                }
+            }
+            finally
+            {
+                socat.Kill();
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void SetupPort_RefusesBadPortNumberMissingAndBadAddress()
+        {
+            using (App app = new App().Start())
+            {
+                Dialog(app, d =>
+                {
+                    Control<ComboBox>(d, "cbType").SelectedIndex = 1;
+                    Control<TextBox>(d, "tbTcpPort").Text = "70000";
+                });
+                Assert.Equal("The TCP/IP port number must be an integer in the range [0 - 65535].", App.TakeMessage()[1]);
+
+                PortForm dialog = (PortForm)App.WaitForForm(f => f is PortForm && f.Visible);
+                Action<Action> again = fill =>
+                {
+                    dialog.Invoke(fill);
+                    dialog.BeginInvoke((Action)(() => Control<Button>(dialog, "bOK").PerformClick()));
+                };
+                again(() => { Control<TextBox>(dialog, "tbTcpPort").Text = "4100"; Control<TextBox>(dialog, "tbTcpAddr").Text = ""; });
+                Assert.Equal("TCP/IP requires at least one destination address when connecting.", App.TakeMessage()[1]);
+                again(() => Control<TextBox>(dialog, "tbTcpAddr").Text = "127.0.0.1; scoreboard");
+                Assert.Equal("The entry \" scoreboard\" is not a valid IP address", App.TakeMessage()[1]);
+                again(() => { Control<ComboBox>(dialog, "cbType").SelectedIndex = 2; Control<TextBox>(dialog, "tbUdpPort").Text = "-1"; });
+                Assert.Equal("The UDP/IP port number must be an integer in the range [0 - 65535].", App.TakeMessage()[1]);
+
+                dialog.BeginInvoke((Action)(() => Control<Button>(dialog, "bCancel").PerformClick()));
+                WaitClosed(app);
+                Assert.Equal("Unconfigured port", Label(app));
+                Assert.False(File.Exists(App.ConfigFile));
+            }
+        }
+    }
+}
