@@ -10,8 +10,7 @@ namespace Privifen.Sports.PortLibrary
    /// </summary>
    public class MonitorForm : ColorSchemeForm
    {
-      private GroupBox groupReceived = new GroupBox();
-      private GroupBox groupSent = new GroupBox();
+      private SplitContainer split = new SplitContainer();
       private TextBox textBoxReceived = new TextBox();
       private TextBox textBoxSent = new TextBox();
       private PortDirection direction = PortDirection.Bidirectional;
@@ -19,14 +18,12 @@ namespace Privifen.Sports.PortLibrary
       public MonitorForm()
       {
          this.Size = new System.Drawing.Size(500, 400);
-         this.SetupView(this.groupReceived, this.textBoxReceived, "Received", "textBoxReceived");
-         this.SetupView(this.groupSent, this.textBoxSent, "Sent", "textBoxSent");
-         this.groupSent.Dock = DockStyle.Bottom;
-         // Added last so it docks first: the sent view takes the bottom, the received view the rest.
-         this.Controls.Add(this.groupReceived);
-         this.Controls.Add(this.groupSent);
-         this.Resize += delegate { this.groupSent.Height = this.ClientSize.Height / 2; };
-         this.groupSent.Height = this.ClientSize.Height / 2;
+         this.split.Dock = DockStyle.Fill;
+         this.split.Orientation = Orientation.Horizontal;
+         this.SetupView(this.split.Panel1, this.textBoxReceived, "Received", "textBoxReceived");
+         this.SetupView(this.split.Panel2, this.textBoxSent, "Sent", "textBoxSent");
+         this.Controls.Add(this.split);
+         this.split.SplitterDistance = this.split.Height / 2;
       }
 
       /// <summary>Input shows the received view, Output the sent view, Bidirectional both.</summary>
@@ -36,9 +33,8 @@ namespace Privifen.Sports.PortLibrary
          set
          {
             this.direction = value;
-            this.groupReceived.Visible = (value != PortDirection.Output);
-            this.groupSent.Visible = (value != PortDirection.Input);
-            this.groupSent.Dock = (value == PortDirection.Output) ? DockStyle.Fill : DockStyle.Bottom;
+            this.split.Panel1Collapsed = (value == PortDirection.Output);
+            this.split.Panel2Collapsed = (value == PortDirection.Input);
          }
       }
 
@@ -52,16 +48,20 @@ namespace Privifen.Sports.PortLibrary
          this.Append(this.textBoxSent, data);
       }
 
-      private void SetupView(GroupBox group, TextBox textBox, string title, string name)
+      /// <summary>A title over a read-only text box that fills the rest of the panel.</summary>
+      private void SetupView(Control panel, TextBox textBox, string title, string name)
       {
-         group.Text = title;
-         group.Dock = DockStyle.Fill;
+         Label label = new Label();
+         label.Text = title;
+         label.Dock = DockStyle.Top;
          textBox.Name = name;
          textBox.Multiline = true;
          textBox.ReadOnly = true;
          textBox.ScrollBars = ScrollBars.Vertical;
          textBox.Dock = DockStyle.Fill;
-         group.Controls.Add(textBox);
+         // The label is added last so that it docks first, at the top.
+         panel.Controls.Add(textBox);
+         panel.Controls.Add(label);
       }
 
       /// <summary>

@@ -16,12 +16,9 @@ namespace TalsaVel.Tests
         private static string Text(Form monitor, string view) =>
             (string)monitor.Invoke((Func<string>)(() => monitor.Controls.Find(view, true)[0].Text));
 
-        [Fact]
-        public void Monitor_ShowsReceivedAndSentData_InDarkScheme_ClosesOnCloseMonitor()
+        /// <summary>As the library's example runs it: the monitor's thread runs until the monitor closes.</summary>
+        private static Thread ShowMonitor(Port port, out Form monitor)
         {
-            TcpPort port = new TcpPort(PortDirection.Bidirectional) { TcpListen = true, TcpListenAddr = IPAddress.Loopback, TcpNetworkPort = PortTests.FreePort() };
-            port.Open();
-            // As the library's example runs it: the monitor's thread runs until the monitor closes.
             Thread ui = new Thread(() =>
             {
                 port.ShowMonitor(FormColorScheme.Dark);
@@ -30,7 +27,30 @@ namespace TalsaVel.Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
-            Form monitor = App.WaitForForm(f => f is MonitorForm && f.IsHandleCreated && f.Visible);
+            monitor = App.WaitForForm(f => f is MonitorForm && f.IsHandleCreated && f.Visible);
+            return ui;
+        }
+
+        [Fact]
+        public void Monitor_OfInputPort_ShowsOnlyTheReceivedView()
+        {
+            UdpPort port = new UdpPort(PortDirection.Input);
+            Form monitor;
+            Thread ui = ShowMonitor(port, out monitor);
+            bool[] visible = (bool[])monitor.Invoke((Func<bool[]>)(() => new[] {
+                monitor.Controls.Find("textBoxReceived", true)[0].Visible, monitor.Controls.Find("textBoxSent", true)[0].Visible }));
+            port.CloseMonitor();
+            Assert.True(ui.Join(5000), "the monitor did not close");
+            Assert.Equal(new[] { true, false }, visible);
+        }
+
+        [Fact]
+        public void Monitor_ShowsReceivedAndSentData_InDarkScheme_ClosesOnCloseMonitor()
+        {
+            TcpPort port = new TcpPort(PortDirection.Bidirectional) { TcpListen = true, TcpListenAddr = IPAddress.Loopback, TcpNetworkPort = PortTests.FreePort() };
+            port.Open();
+            Form monitor;
+            Thread ui = ShowMonitor(port, out monitor);
             Assert.StartsWith("Bidirectional Monitor - TCP (port ", (string)monitor.Invoke((Func<string>)(() => monitor.Text)));
 
             using (TcpClient client = PortTests.Connect(port.TcpNetworkPort))
