@@ -49,43 +49,49 @@ namespace TalsaVel.Tests
 
         /// <summary>
         /// The serial-line stand-in: a socat pty linked as a serial device name, whose other end
-        /// is socat's own stdin and stdout. A link left by a killed socat is removed first.
+        /// is socat's own stdin and stdout. The link is removed before and after.
         /// </summary>
-        internal static Process StartLine(string device)
+        internal sealed class Line : IDisposable
         {
-            File.Delete(device);
-            Process socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + device + " stdio")
-                { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-            App.WaitFor(() => File.Exists(device));
-            return socat;
+            public readonly Process Socat;
+            private readonly string device;
+
+            public Line(string device)
+            {
+                this.device = device;
+                File.Delete(device);
+                Socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + device + " stdio")
+                    { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+                App.WaitFor(() => File.Exists(device));
+            }
+
+            public void Dispose()
+            {
+                Socat.Kill();
+                Socat.WaitForExit();
+                File.Delete(device);
+            }
         }
 
         [Fact]
         public void Com_SendsAndReceivesThroughThePtyStandIn()
         {
-            using (Process socat = StartLine("/dev/ttyS91"))
+            using (Line line = new Line("/dev/ttyS91"))
             {
-                try
-                {
-                    ComPort port = new ComPort(PortDirection.Bidirectional) { ComPortName = "/dev/ttyS91" };
-                    Received received = new Received(port);
-                    Open(port);
+                ComPort port = new ComPort(PortDirection.Bidirectional) { ComPortName = "/dev/ttyS91" };
+                Received received = new Received(port);
+                Open(port);
 
-                    port.SendData(Encoding.ASCII.GetBytes("to board"));
-                    byte[] line = new byte[8];
-                    for (int read = 0; read < line.Length; )
-                        read += socat.StandardOutput.BaseStream.Read(line, read, line.Length - read);
-                    Assert.Equal("to board", Encoding.ASCII.GetString(line));
+                port.SendData(Encoding.ASCII.GetBytes("to board"));
+                byte[] data = new byte[8];
+                for (int read = 0; read < data.Length; )
+                    read += line.Socat.StandardOutput.BaseStream.Read(data, read, data.Length - read);
+                Assert.Equal("to board", Encoding.ASCII.GetString(data));
 
-                    socat.StandardInput.BaseStream.Write(Encoding.ASCII.GetBytes("from board"), 0, 10);
-                    socat.StandardInput.BaseStream.Flush();
-                    received.WaitFor("from board");
-                    Close(port);
-                }
-                finally
-                {
-                    socat.Kill();
-                }
+                line.Socat.StandardInput.BaseStream.Write(Encoding.ASCII.GetBytes("from board"), 0, 10);
+                line.Socat.StandardInput.BaseStream.Flush();
+                received.WaitFor("from board");
+                Close(port);
             }
         }
 

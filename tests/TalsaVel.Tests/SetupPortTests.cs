@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -46,8 +45,7 @@ namespace TalsaVel.Tests
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int tcp = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Process socat = PortTests.StartLine("/dev/ttyS92");
-            try
+            using (new PortTests.Line("/dev/ttyS92"))
             {
                 using (App app = new App().Start())
                 {
@@ -94,11 +92,7 @@ namespace TalsaVel.Tests
                     Assert.Equal("UDP (port 4200) Broadcast", ConfigDescription());
                 }
             }
-            finally
-            {
-                socat.Kill();
-                listener.Stop();
-            }
+            listener.Stop();
         }
 
         [Fact]
