@@ -115,5 +115,21 @@ namespace TalsaVel.Tests
                 Assert.Equal("v. 1.0.0.0, (PortLibrary 1.0.0)", texts[1]);
             }
         }
+
+        [Fact]
+        public void Start_ErrorEscapingTheWindow_GivesCheckExceptionMessage()
+        {
+            using (App app = new App().Start())
+            {
+                // As a port that cannot be opened fails: the error leaves the window's message loop.
+                app.Do(() =>
+                {
+                    Timer timer = new Timer { Interval = 1 };
+                    timer.Tick += (s, e) => { timer.Stop(); throw new System.IO.IOException("Access to the port '/dev/ttyS0' is denied."); };
+                    timer.Start();
+                });
+                Assert.Equal("Access to the port was denied; the requested port may already be in use.", App.TakeMessage()[1]);
+            }
+        }
     }
 }
