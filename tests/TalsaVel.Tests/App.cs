@@ -39,11 +39,13 @@ namespace TalsaVel.Tests
 
         public App Start()
         {
+            // A window left by a run that ended with an error stays in OpenForms; it is not this run's.
+            Form[] before = OpenForms();
             thread = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null));
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Form = (MainForm)WaitForForm(f => f is MainForm && f.IsHandleCreated && f.Visible);
+            Form = (MainForm)WaitForForm(f => f is MainForm && !before.Contains(f) && f.IsHandleCreated && f.Visible);
             return this;
         }
 
