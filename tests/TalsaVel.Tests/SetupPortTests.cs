@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Privifen.Sports.PortLibrary;
@@ -125,6 +126,28 @@ namespace TalsaVel.Tests
                 Assert.Equal("Unconfigured port", Label(app));
                 Assert.False(File.Exists(App.ConfigFile));
             }
+        }
+
+        /// <summary>Shows the dialog on a thread of its own, as a caller does, and presses OK.</summary>
+        private static ComPort ShowWithForcedBaud(int baud)
+        {
+            PortForm dialog = new PortForm { Direction = PortDirection.Output, AllowComSettings = false, ForceComBaud = baud };
+            Thread ui = new Thread(() => dialog.ShowDialog());
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            App.WaitFor(() => dialog.IsHandleCreated && dialog.Visible);
+            dialog.BeginInvoke((Action)(() => Control<Button>(dialog, "bOK").PerformClick()));
+            Assert.True(ui.Join(10000), "the dialog did not close");
+            return (ComPort)dialog.Port;
+        }
+
+        [Fact]
+        public void PortForm_WithoutComSettings_TakesForcedBaud_KeepsSelectionWhenNotListed()
+        {
+            ComPort forced = ShowWithForcedBaud(9600);
+            Assert.Equal(9600, forced.ComBaud);
+            Assert.Equal(System.IO.Ports.Parity.None, forced.ComParity);
+            Assert.Equal(19200, ShowWithForcedBaud(14400).ComBaud);
         }
     }
 }
