@@ -79,7 +79,7 @@ namespace TalsaVel.Tests
         public T Do<T>(Func<T> func) => (T)Form.Invoke(func);
 
         /// <summary>Clicks a button of the window on its own thread, without waiting for the click to end.</summary>
-        public void Click(string button) => Form.BeginInvoke((Action)(() => { object control = Get<Control>(button); control.GetType().GetMethod("PerformClick").Invoke(control, null); }));
+        public IAsyncResult Click(string button) => Form.BeginInvoke((Action)(() => { object control = Get<Control>(button); control.GetType().GetMethod("PerformClick").Invoke(control, null); }));
 
         /// <summary>Raises KeyPress on a control, as a typed key does.</summary>
         public static void Key(Control control, char key) =>
@@ -100,12 +100,16 @@ namespace TalsaVel.Tests
             }
         }
 
-        /// <summary>Waits for a message box, closes it, and gives its caption and text.</summary>
-        public static string[] TakeMessage()
+        /// <summary>Waits for a click that opened a modal box to end, once the box is closed.</summary>
+        public static void Done(IAsyncResult click) => Assert.True(click.AsyncWaitHandle.WaitOne(10000), "the click did not end");
+
+        /// <summary>Waits for a message box, closes it, waits for the click that opened it to end, and gives its caption and text.</summary>
+        public static string[] TakeMessage(IAsyncResult click = null)
         {
             Form box = WaitForForm(f => f.GetType().Name == "MessageBoxForm" && f.IsHandleCreated && f.Visible);
             string[] message = (string[])box.Invoke((Func<string[]>)(() => new[] { box.Text, Get<string>(box, "msgbox_text") }));
             CloseForm(box);
+            if (click != null) Done(click);
             return message;
         }
 

@@ -31,7 +31,6 @@ namespace TalsaVel.Tests
                 Type(app, "Hawks", '\r');
                 app.Do(() => app.Get<TextBox>("textBoxFieldInput").Text = "Owls");
                 app.Click("radioButtonAddHome");
-                app.Do(() => { });
 
                 Assert.Equal(new object[] { "Eagles", "Owls" }, Items(app, "listBoxHome"));
                 Assert.Equal(new object[] { "Hawks" }, Items(app, "listBoxAway"));
@@ -53,20 +52,17 @@ namespace TalsaVel.Tests
                 app.Click("buttonMoveToAway");
                 app.Do(() => app.Get<ListBox>("listBoxHome").SelectedIndex = 1);
                 app.Click("buttonRemoveHome");
-                app.Do(() => { });
                 Assert.Equal(new object[] { "Owls" }, Items(app, "listBoxHome"));
                 Assert.Equal(new object[] { "Eagles" }, Items(app, "listBoxAway"));
                 Assert.True(app.Do(() => app.Get<Button>("buttonClearAway").Visible));
 
                 app.Do(() => app.Get<ListBox>("listBoxAway").SelectedIndex = 0);
                 app.Click("buttonMoveToHome");
-                app.Do(() => { });
                 Assert.Empty(Items(app, "listBoxAway"));
                 Assert.False(app.Do(() => app.Get<Button>("buttonClearAway").Visible));
 
                 app.Do(() => app.Get<ListBox>("listBoxHome").SelectedIndex = 0);
                 app.Click("buttonClearHome");
-                app.Do(() => { });
                 Assert.Empty(Items(app, "listBoxHome"));
                 Assert.False(app.Do(() => app.Get<Button>("buttonClearHome").Visible || app.Get<Button>("buttonRemoveHome").Visible
                                           || app.Get<Button>("buttonMoveToAway").Visible));
@@ -95,8 +91,7 @@ namespace TalsaVel.Tests
         {
             using (App app = new App().Start())
             {
-                app.Click("buttonHelp");
-                string[] message = App.TakeMessage();
+                string[] message = App.TakeMessage(app.Click("buttonHelp"));
                 Assert.Equal("Operation Instructions", message[0]);
                 Assert.Contains("Setup Port", message[1]);
             }
@@ -107,10 +102,11 @@ namespace TalsaVel.Tests
         {
             using (App app = new App().Start())
             {
-                app.Click("buttonAbout");
+                System.IAsyncResult click = app.Click("buttonAbout");
                 Form about = App.WaitForForm(f => f.GetType().Name == "formAbout" && f.Visible);
                 string[] texts = (string[])about.Invoke((System.Func<string[]>)(() => new[] { App.Get<Label>(about, "labelTitle").Text, App.Get<Label>(about, "labelVersion").Text }));
                 App.CloseForm(about);
+                App.Done(click);
                 Assert.Equal("TalsaVel", texts[0]);
                 Assert.Equal("v. 1.0.0.0, (PortLibrary 1.0.0)", texts[1]);
             }

@@ -64,8 +64,7 @@ namespace TalsaVel.Tests
             {
                 int sent = 0;
                 app.Get<Port>("portOut").TransmitData += (p, d) => sent++;
-                app.Click("buttonSendAll");
-                Assert.Equal(new[] { "Error", "You have not set up a port yet." }, App.TakeMessage());
+                Assert.Equal(new[] { "Error", "You have not set up a port yet." }, App.TakeMessage(app.Click("buttonSendAll")));
                 Assert.Equal(0, sent);
                 Assert.True(app.Do(() => app.Get<Button>("buttonSendAll").Enabled));
             }

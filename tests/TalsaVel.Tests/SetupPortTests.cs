@@ -14,12 +14,17 @@ namespace TalsaVel.Tests
     public class SetupPortTests
     {
         /// <summary>Opens the port dialog from MainForm's button, fills it in on its thread and presses a button.</summary>
-        private static void Dialog(App app, Action<PortForm> fill, string button = "bOK")
+        private static IAsyncResult Dialog(App app, Action<PortForm> fill)
         {
             app.Click("buttonPortSetup");
             PortForm dialog = (PortForm)App.WaitForForm(f => f is PortForm && f.Visible);
+            return Press(dialog, fill, "bOK");
+        }
+
+        private static IAsyncResult Press(PortForm dialog, Action<PortForm> fill, string button)
+        {
             dialog.Invoke((Action)(() => fill(dialog)));
-            dialog.BeginInvoke((Action)(() => App.Get<Button>(dialog, button).PerformClick()));
+            return dialog.BeginInvoke((Action)(() => Control<Button>(dialog, button).PerformClick()));
         }
 
         private static T Control<T>(PortForm dialog, string name) => App.Get<T>(dialog, name);
@@ -101,27 +106,22 @@ namespace TalsaVel.Tests
         {
             using (App app = new App().Start())
             {
-                Dialog(app, d =>
+                IAsyncResult ok = Dialog(app, d =>
                 {
                     Control<ComboBox>(d, "cbType").SelectedIndex = 1;
                     Control<TextBox>(d, "tbTcpPort").Text = "70000";
                 });
-                Assert.Equal("The TCP/IP port number must be an integer in the range [0 - 65535].", App.TakeMessage()[1]);
+                Assert.Equal("The TCP/IP port number must be an integer in the range [0 - 65535].", App.TakeMessage(ok)[1]);
 
                 PortForm dialog = (PortForm)App.WaitForForm(f => f is PortForm && f.Visible);
-                Action<Action> again = fill =>
-                {
-                    dialog.Invoke(fill);
-                    dialog.BeginInvoke((Action)(() => Control<Button>(dialog, "bOK").PerformClick()));
-                };
-                again(() => { Control<TextBox>(dialog, "tbTcpPort").Text = "4100"; Control<TextBox>(dialog, "tbTcpAddr").Text = ""; });
-                Assert.Equal("TCP/IP requires at least one destination address when connecting.", App.TakeMessage()[1]);
-                again(() => Control<TextBox>(dialog, "tbTcpAddr").Text = "127.0.0.1; scoreboard");
-                Assert.Equal("The entry \" scoreboard\" is not a valid IP address", App.TakeMessage()[1]);
-                again(() => { Control<ComboBox>(dialog, "cbType").SelectedIndex = 2; Control<TextBox>(dialog, "tbUdpPort").Text = "-1"; });
-                Assert.Equal("The UDP/IP port number must be an integer in the range [0 - 65535].", App.TakeMessage()[1]);
+                ok = Press(dialog, d => { Control<TextBox>(d, "tbTcpPort").Text = "4100"; Control<TextBox>(d, "tbTcpAddr").Text = ""; }, "bOK");
+                Assert.Equal("TCP/IP requires at least one destination address when connecting.", App.TakeMessage(ok)[1]);
+                ok = Press(dialog, d => Control<TextBox>(d, "tbTcpAddr").Text = "127.0.0.1; scoreboard", "bOK");
+                Assert.Equal("The entry \" scoreboard\" is not a valid IP address", App.TakeMessage(ok)[1]);
+                ok = Press(dialog, d => { Control<ComboBox>(d, "cbType").SelectedIndex = 2; Control<TextBox>(d, "tbUdpPort").Text = "-1"; }, "bOK");
+                Assert.Equal("The UDP/IP port number must be an integer in the range [0 - 65535].", App.TakeMessage(ok)[1]);
 
-                dialog.BeginInvoke((Action)(() => Control<Button>(dialog, "bCancel").PerformClick()));
+                Press(dialog, d => { }, "bCancel");
                 WaitClosed(app);
                 Assert.Equal("Unconfigured port", Label(app));
                 Assert.False(File.Exists(App.ConfigFile));
@@ -136,7 +136,7 @@ namespace TalsaVel.Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             App.WaitFor(() => dialog.IsHandleCreated && dialog.Visible);
-            dialog.BeginInvoke((Action)(() => Control<Button>(dialog, "bOK").PerformClick()));
+            Press(dialog, d => { }, "bOK");
             Assert.True(ui.Join(10000), "the dialog did not close");
             return (ComPort)dialog.Port;
         }
