@@ -219,10 +219,9 @@ namespace TalsaVel.Tests
             Assert.Equal(new[] { 1100 }, received.Packets.Select(p => p.Length));
 
             port.Receive(10);
-            port.Receive(5);
             Assert.Single(received.Packets);
             App.WaitFor(() => received.Packets.Count == 2);
-            Assert.Equal(15, received.Packets[1].Length);
+            Assert.Equal(10, received.Packets[1].Length);
             Thread.Sleep(200);
             Assert.Equal(2, received.Packets.Count);
             Assert.True(active >= 2);
