@@ -217,17 +217,21 @@ namespace Privifen.Sports.PortLibrary
 
     /// <summary>
     /// Signals the wait in OpenProc, then blocks until the open thread has seen the signal and
-    /// exited.
+    /// exited.  The open thread takes threadLock to start the send thread, so it is joined outside
+    /// that lock.  The signal is cleared once that thread is gone, so it cannot abort a later open.
     /// </summary>
     protected override void CancelOpen()
     {
       cancelOpen.Set();
 
+      Thread thread;
       lock (threadLock)
-      {
-        if (openThread != null && openThread.IsAlive)
-          openThread.Join();
-      }
+        thread = openThread;
+
+      if (thread != null && thread.IsAlive)
+        thread.Join();
+
+      cancelOpen.Reset();
     }
     protected override void OpenProc()
     {
@@ -237,10 +241,6 @@ namespace Privifen.Sports.PortLibrary
 
       if (tcpListen)
       {
-        // Reset here rather than at close, so a cancel from an earlier attempt cannot abort this
-        // one.
-        cancelOpen.Reset();
-
         try
         {
           lock (socketLock)
@@ -290,6 +290,7 @@ namespace Privifen.Sports.PortLibrary
             errorString = WinsockError(((SocketException)ex).ErrorCode);
 
           if (socket != null) socket = null;
+          if (listenSocket != null) { listenSocket.Close(); listenSocket = null; }
 
           status = PortStatus.Closed;
           OnStatusChanged();
@@ -317,7 +318,7 @@ namespace Privifen.Sports.PortLibrary
           if (ex.GetType() == typeof(SocketException))
             errorString = WinsockError(((SocketException)ex).ErrorCode);
 
-          if (socket != null) socket = null;
+          if (socket != null) { socket.Close(); socket = null; }
 
           status = PortStatus.Closed;
           OnStatusChanged();
@@ -326,8 +327,8 @@ namespace Privifen.Sports.PortLibrary
         }
       }
 
-      lock (statusLock)
-        status = PortStatus.Open;
+      // Not under statusLock: Close holds it while CancelOpen waits for this thread.
+      status = PortStatus.Open;
 
       OnStatusChanged();
 
@@ -358,8 +359,10 @@ namespace Privifen.Sports.PortLibrary
     /// <param name="result">Passed to EndAccept to retrieve the connected Socket</param>
     private void socket_BeginAccept(IAsyncResult result)
     {
-      // This callback runs on a pool thread, and the name labels it for debugging.
-      Thread.CurrentThread.Name = "TcpPort listening";
+      // This callback runs on a pool thread, and the name labels it for debugging.  A pool thread
+      // that already has a name keeps it, as a name can be set only once.
+      if (Thread.CurrentThread.Name == null)
+        Thread.CurrentThread.Name = "TcpPort listening";
 
       Socket tempListenSocket;
 
@@ -414,13 +417,19 @@ namespace Privifen.Sports.PortLibrary
         return;
       }
 
-      // A receive of zero bytes is not forwarded, so only real data is buffered.
+      // A receive of zero bytes means the peer has closed the connection, so the port closes.
       if (bytesRead > 0)
       {
         // Copies only the bytes received, so leftovers from an earlier, longer read in the reused
         // buffer are left out.
         byte[] data = new List<byte>(stateObj.buffer).GetRange(0, bytesRead).ToArray();
         BufferReceivedData(data);
+      }
+      else
+      {
+        Close();
+
+        return;
       }
 
       // The next receive is started from inside this callback; setting stopAsync ends the chain
@@ -482,10 +491,10 @@ namespace Privifen.Sports.PortLibrary
           }
           catch
           {
-            // A send that fails drops that item and raises a status event; the loop goes on with
-            // the rest of the queue.
-            OnStatusChanged();
-            continue;
+            // A send that fails, as on a broken connection, closes the port; this thread then
+            // ends, so the Join in CloseProc returns.
+            Close();
+            return;
           }
         }
 

@@ -111,8 +111,25 @@ namespace TalsaVel.Tests
                 Assert.Equal("score", Encoding.ASCII.GetString(SendTests.Read(peer, 5)));
                 App.WaitFor(() => transmitted.Contains("score"));
             }
-            Close(port);
+            // The listener's end has gone: a send fails, and the port closes.
+            App.WaitFor(() => { port.SendData(new byte[1]); return port.Status == PortStatus.Closed; });
+
+            // Closed while its open thread connects: the close waits for that thread, which opens, then closes.
+            SlowTcpPort slow = new SlowTcpPort { TcpNetworkPort = port.TcpNetworkPort };
+            slow.TcpAddrs.Add(IPAddress.Loopback);
+            slow.Open();
+            Thread closing = new Thread(slow.Close) { IsBackground = true };
+            closing.Start();
+            Assert.True(closing.Join(5000), "Close while opening did not return");
+            App.WaitFor(() => slow.Status == PortStatus.Closed);
             listener.Stop();
+        }
+
+        /// <summary>A TCP port whose open thread starts late, as on a slow network.</summary>
+        private sealed class SlowTcpPort : TcpPort
+        {
+            public SlowTcpPort() : base(PortDirection.Output) { }
+            protected override void OpenProc() { Thread.Sleep(200); base.OpenProc(); }
         }
 
         [Fact]
@@ -138,7 +155,8 @@ namespace TalsaVel.Tests
                 client.GetStream().Write(Encoding.ASCII.GetBytes("12:00"), 0, 5);
                 received.WaitFor("12:00");
             }
-            Close(port);
+            // The peer has closed the connection, and the port closes with it.
+            App.WaitFor(() => port.Status == PortStatus.Closed);
 
             TcpPort waiting = new TcpPort(PortDirection.Input) { TcpListen = true, TcpListenAddr = IPAddress.Loopback, TcpNetworkPort = FreePort() };
             List<PortStatus> seen = new List<PortStatus>();
