@@ -92,6 +92,10 @@ namespace Privifen.Sports.PortLibrary
 
     protected override void OpenProc()
     {
+      // Cleared before the receive or the send thread starts, so a stop request left from an
+      // earlier close does not end the new session.
+      Interlocked.Exchange(ref stopAsync, false);
+
       try
       {
         if (direction != PortDirection.Output)
@@ -118,10 +122,8 @@ namespace Privifen.Sports.PortLibrary
         // Only SocketException is caught here, so other errors from the setup escape OpenProc.
         errorString = WinsockError(ex.ErrorCode);
 
-        lock (statusLock)
-          status = PortStatus.Closed;
-
-        OnStatusChanged();
+        // Closes whichever socket was made before the error, and sets the status to Closed.
+        CloseProc();
 
         return;
       }
@@ -133,10 +135,6 @@ namespace Privifen.Sports.PortLibrary
 
       if (direction != PortDirection.Input)
       {
-        // stopAsync is cleared only for ports that send.  An input-only port keeps any stop
-        // request left from an earlier close, and its receive chain stops after the first packet.
-        Interlocked.Exchange(ref stopAsync, false);
-
         lock (threadLock)
         {
           sendThread = new Thread(SendProc);
@@ -180,8 +178,7 @@ namespace Privifen.Sports.PortLibrary
           }
           catch
           {
-            // A failed broadcast closes the whole port, unlike TCP, which skips the item and
-            // continues.
+            // A failed broadcast closes the whole port, as a failed TCP send does.
             Close();
             continue;
           }
@@ -192,11 +189,13 @@ namespace Privifen.Sports.PortLibrary
     }
     protected override void CloseProc()
     {
+      // Set for every direction, so neither the send loop nor the receive chain goes on.
+      Interlocked.Exchange(ref stopAsync, true);
+
       if ( direction != PortDirection.Input )
         lock (threadLock)
         {
-          // Set under threadLock, so the send thread cannot be replaced while this waits for it.
-          Interlocked.Exchange(ref stopAsync, true);
+          // Under threadLock, so the send thread cannot be replaced while this waits for it.
           sendEvent.Set();
 
           if (sendThread != null)
@@ -259,8 +258,8 @@ namespace Privifen.Sports.PortLibrary
       if (buffer != null)
         BufferReceivedData(buffer);
 
-      // Re-arms through the clientIn field, not the local client; after a close sets it to null,
-      // this call would fail.
+      // Re-arms through the clientIn field; CloseProc sets stopAsync before it sets that field to
+      // null, so a receive ended by the close is not re-armed.
       if (!(bool)stopAsync)
         clientIn.BeginReceive(clientIn_BeginReceive, clientIn);
     }
