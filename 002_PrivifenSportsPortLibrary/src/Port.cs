@@ -382,9 +382,8 @@ namespace Privifen.Sports.PortLibrary
             }
             if (bytes != null)
             {
+               // OnReceiveData raises Active as well.
                this.OnReceiveData(bytes);
-               // OnReceiveData already raises Active, so Active fires twice per flushed packet.
-               this.OnActive();
             }
          }
       }
@@ -421,10 +420,12 @@ namespace Privifen.Sports.PortLibrary
                this.timer.Stop();
                this.timer.Start();
                this.OnReceiveData(bytes);
-               this.OnActive();
             }
-            else if (!this.timer.Enabled)
+            else
             {
+               // Each chunk restarts the timeout, so a packet ends after a quiet gap, not a fixed
+               // time after its first byte.
+               this.timer.Stop();
                this.timer.Start();
             }
          }
@@ -482,11 +483,12 @@ namespace Privifen.Sports.PortLibrary
       /// </summary>
       protected void OnReceiveData(byte[] data)
       {
-         // A handler list that is copied without a local variable can change between the check and
-         // the call if a handler is removed from another thread.
-         if (this._receiveData != null)
+         // Copied first: the monitor may remove its handler on another thread between the check
+         // and the call.
+         ReceiveDataEventHandler handler = this._receiveData;
+         if (handler != null)
          {
-            this._receiveData(this, data);
+            handler(this, data);
          }
          this.OnActive();
       }
@@ -494,9 +496,10 @@ namespace Privifen.Sports.PortLibrary
       private TransmitDataEventHandler _transmitData;
       protected void OnTransmitData(byte[] data)
       {
-         if (this._transmitData != null)
+         TransmitDataEventHandler handler = this._transmitData;
+         if (handler != null)
          {
-            this._transmitData(this, data);
+            handler(this, data);
          }
          this.OnActive();
       }

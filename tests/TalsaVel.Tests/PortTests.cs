@@ -243,6 +243,12 @@ namespace TalsaVel.Tests
             Thread.Sleep(200);
             Assert.Equal(2, received.Packets.Count);
             Assert.True(active >= 2);
+
+            // Chunks each well inside the timeout of the one before make one packet, ended by the quiet gap.
+            for (int i = 0; i < 10; i++) { port.Receive(1); Thread.Sleep(10); }
+            App.WaitFor(() => received.Packets.Count == 3);
+            Thread.Sleep(200);
+            Assert.Equal(new[] { 1100, 10, 10 }, received.Packets.Select(p => p.Length));
         }
 
         [Fact]
