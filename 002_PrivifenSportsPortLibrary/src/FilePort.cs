@@ -72,10 +72,9 @@ namespace Privifen.Sports.PortLibrary
 
             try
             {
-               string dir = Path.GetDirectoryName(this.fileName);
+               // A file name without a directory is in the current directory, which is watched.
+               string dir = Path.GetDirectoryName(Path.GetFullPath(this.fileName));
                string file = Path.GetFileName(this.fileName);
-               // A file name without a directory gives an empty directory, which the watcher
-               // constructor rejects, ending in the catch below.
                this.watcher = new FileSystemWatcher(dir, file);
                this.watcher.EnableRaisingEvents = true;
                this.watcher.IncludeSubdirectories = false;
@@ -135,6 +134,14 @@ namespace Privifen.Sports.PortLibrary
                // received again.
                this.BufferReceivedData(File.ReadAllBytes(this.fileName));
             }
+         }
+         catch (IOException e) when ((e.HResult & 0xFFFF) == 32)
+         {
+            // A sharing violation: the writing program still holds the file. It is read again
+            // after the packet timeout, while the port stays open.
+            Thread.Sleep(Port.NewPacketTimeoutMilliseconds);
+            if (this.status == PortStatus.Open)
+               ThreadPool.QueueUserWorkItem(new WaitCallback(this.ReadProc));
          }
          catch
          {

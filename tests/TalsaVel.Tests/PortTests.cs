@@ -212,6 +212,16 @@ namespace TalsaVel.Tests
             Thread.Sleep(1100);
             File.WriteAllText(file, "second");
             App.WaitFor(() => received.Text.EndsWith("second"));
+
+            // A change seen while the writing program still holds the file is read once it lets go.
+            Thread.Sleep(1100);
+            using (FileStream writer = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.None))
+            {
+                writer.Write(Encoding.ASCII.GetBytes("third"), 0, 5);
+                writer.Flush();
+                Thread.Sleep(2000);
+            }
+            App.WaitFor(() => received.Text.EndsWith("third"));
             Close(port);
             Directory.Delete(dir, true);
         }
