@@ -262,7 +262,7 @@ namespace Privifen.Sports.PortLibrary
             }
             else {
                 // Addresses
-                if(tbTcpAddr.Text.Length == 0) { MessageBox.Show("TCP/IP requires at least one destination address when connecting."); return false; }
+                if(tbTcpAddr.Text.Replace(';', ' ').Trim().Length == 0) { MessageBox.Show("TCP/IP requires at least one destination address when connecting."); return false; }
                 string[] addrs = tbTcpAddr.Text.Split(';');
                 foreach(string a in addrs) {
                     // Blank entries between semicolons are skipped; each remaining entry must
@@ -377,6 +377,7 @@ namespace Privifen.Sports.PortLibrary
             if(file.ShowDialog() == DialogResult.OK) {
                 tbFileName.Text = file.FileName;
             }
+            file.Dispose();
         }
     }
 }
