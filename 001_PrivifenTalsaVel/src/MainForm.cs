@@ -381,6 +381,7 @@ namespace Privifen.TalsaVel
             {
                 e.Graphics.DrawString(control.Items[e.Index].ToString(), e.Font, brush, new RectangleF(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height));
             }
+            brush.Dispose();
             e.DrawFocusRectangle();
             // Scrolling redraws items and changes TopIndex without changing the selection, so the
             // side buttons are repositioned on every draw.
@@ -448,6 +449,8 @@ namespace Privifen.TalsaVel
 
         private void WriteConfig()
         {
+            Stream configStream = null;
+
             try
             {
                 string configFile = AppendToLocalFilesPath("config.xml");
@@ -455,8 +458,8 @@ namespace Privifen.TalsaVel
                     Directory.CreateDirectory(Path.GetDirectoryName(configFile));
 
                 // FileMode.Create truncates any earlier config.
-                XmlTextWriter xmlWriter = new XmlTextWriter(File.Open(configFile, FileMode.Create,
-                    FileAccess.Write, FileShare.None), Encoding.UTF8);
+                configStream = File.Open(configFile, FileMode.Create, FileAccess.Write, FileShare.None);
+                XmlTextWriter xmlWriter = new XmlTextWriter(configStream, Encoding.UTF8);
 
                 xmlWriter.Formatting = Formatting.Indented;
                 xmlWriter.WriteStartElement("Config");
@@ -473,17 +476,24 @@ namespace Privifen.TalsaVel
             {
                 MessageBox.Show("Failed to save port settings: " + ex.Message);
             }
+            finally
+            {
+                // The file is let go even when writing failed.
+                if (configStream != null) configStream.Close();
+            }
         }
 
         private void ReadConfig()
         {
+            XmlTextReader xmlReader = null;
+
             try
             {
                 string configFile = AppendToLocalFilesPath("config.xml");
                 if (!Directory.Exists(Path.GetDirectoryName(configFile)))
                     Directory.CreateDirectory(Path.GetDirectoryName(configFile));
 
-                XmlTextReader xmlReader = new XmlTextReader(File.Open(configFile,
+                xmlReader = new XmlTextReader(File.Open(configFile,
                     FileMode.Open, FileAccess.Read, FileShare.Read));
                 // No external resources are fetched while reading the file.
                 xmlReader.XmlResolver = null;
@@ -522,6 +532,11 @@ namespace Privifen.TalsaVel
                     MessageBox.Show("An error occurred while loading the configuration file.\nDefaults will be loaded instead.");
                 }
             }
+            finally
+            {
+                // The file is let go even when reading failed, so WriteConfig can open it.
+                if (xmlReader != null) xmlReader.Close();
+            }
         }
 
         private static void SaveListBox(ListBox listBoxHome, ListBox listBoxAway)
@@ -536,12 +551,11 @@ namespace Privifen.TalsaVel
 
                 outFile = new FileStream(listPath, FileMode.Create, FileAccess.Write, FileShare.None);
 
-                // Any exception while writing is swallowed, so the lists are lost without notice.
                 formatter.WriteObject(outFile, savedList);
             }
             catch (Exception e)
             {
-
+                MessageBox.Show("Failed to save the lists: " + e.Message);
             }
             finally
             {

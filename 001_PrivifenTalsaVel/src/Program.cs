@@ -46,7 +46,7 @@ namespace Privifen.TalsaVel
                 else
                     MessageBox.Show("The port could not be opened.");
             }
-            else if (e.GetType() == typeof(System.IO.IOException))
+            else if (e.GetType() == typeof(System.IO.IOException) || e.GetType() == typeof(UnauthorizedAccessException))
             {
                 if (e.Message.Contains("Access to the port"))
                     MessageBox.Show("Access to the port was denied; the requested port may already be in use.");
