@@ -214,8 +214,9 @@ namespace TalsaVel.Tests
             App.WaitFor(() => received.Text.EndsWith("second"));
 
             // A change seen while the writing program still holds the file is read once it lets go.
+            // The writer itself waits for any read still running to let go first.
             Thread.Sleep(1100);
-            using (FileStream writer = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.None))
+            using (FileStream writer = App.Wait(() => { try { return new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.None); } catch (IOException) { return null; } }))
             {
                 writer.Write(Encoding.ASCII.GetBytes("third"), 0, 5);
                 writer.Flush();
