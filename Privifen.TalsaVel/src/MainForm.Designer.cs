@@ -128,7 +128,7 @@ namespace Privifen.TalsaVel
             this.textBoxFieldInput.Text = "Add text here";
             this.toolTip.SetToolTip(this.textBoxFieldInput, "Enter text to be displayed on the scoreboard");
             this.textBoxFieldInput.Enter += new System.EventHandler(this.textBoxFieldInput_Enter);
-            this.textBoxFieldInput.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxNewShooter_KeyPress);
+            this.textBoxFieldInput.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxFieldInput_KeyPress);
             this.textBoxFieldInput.Leave += new System.EventHandler(this.textBoxFieldInput_Leave);
             // 
             // radioButtonAddHome
@@ -160,7 +160,7 @@ namespace Privifen.TalsaVel
             this.toolTip.SetToolTip(this.buttonClearHome, "Clear the Home list");
             this.buttonClearHome.UseVisualStyleBackColor = true;
             this.buttonClearHome.Visible = false;
-            this.buttonClearHome.Click += new System.EventHandler(this.buttonCleaListBox_Click);
+            this.buttonClearHome.Click += new System.EventHandler(this.buttonClearListBox_Click);
             // 
             // buttonClearAway
             // 
@@ -175,7 +175,7 @@ namespace Privifen.TalsaVel
             this.toolTip.SetToolTip(this.buttonClearAway, "Clear the Away list");
             this.buttonClearAway.UseVisualStyleBackColor = true;
             this.buttonClearAway.Visible = false;
-            this.buttonClearAway.Click += new System.EventHandler(this.buttonCleaListBox_Click);
+            this.buttonClearAway.Click += new System.EventHandler(this.buttonClearListBox_Click);
             // 
             // buttonRemoveAway
             // 

@@ -179,13 +179,13 @@ namespace Privifen.TalsaVel
             }
         }
 
-        private void textBoxNewShooter_KeyPress(object sender, KeyPressEventArgs e)
+        private void textBoxFieldInput_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Enter adds the text to whichever list the checked arrow button points at. Tab
             // reaches this handler only because ProcessDialogKey refuses it.
             if (e.KeyChar == 13)    //carriage return
             {
-                this.radioButtonAdd_Click(sender, (EventArgs)e);
+                this.radioButtonAdd_Click(sender, e);
             }
             else if (e.KeyChar == 9)     //tab
             {
@@ -281,7 +281,7 @@ namespace Privifen.TalsaVel
                 clearButton.Visible = false;
         }
 
-        private void buttonCleaListBox_Click(object sender, EventArgs e)
+        private void buttonClearListBox_Click(object sender, EventArgs e)
         {
             Button currentButton = sender as Button;
             ListBox clearList;
