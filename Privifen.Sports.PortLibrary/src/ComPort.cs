@@ -238,11 +238,11 @@ namespace Privifen.Sports.PortLibrary
     /// <returns><c>True</c> if the ports are the same, else, <c>false</c>.</returns>
     public override bool Equals(Port other)
     {
-      ComPort other1 = other as ComPort;
+      ComPort otherCom = other as ComPort;
       // Two ports are equal when they are both ComPorts with the same direction and port number;
       // speed and framing are not compared.
-      return (other1 != null && this.direction == other1.direction &&
-        this.comPortNumber == other1.comPortNumber);
+      return (otherCom != null && this.direction == otherCom.direction &&
+        this.comPortNumber == otherCom.comPortNumber);
     }
 
     /// <summary>

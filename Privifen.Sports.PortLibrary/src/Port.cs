@@ -350,7 +350,7 @@ namespace Privifen.Sports.PortLibrary
          this.status = PortStatus.Closed;
          this.monitorReceiveDelegate = new ReceiveDataEventHandler(this.UpdateMonitorIn);
          this.monitorTransmitDelegate = new TransmitDataEventHandler(this.UpdateMonitorOut);
-         this.timer = new System.Timers.Timer((double)Port.NewPacketTimeoutMilliseconds);
+         this.timer = new System.Timers.Timer(Port.NewPacketTimeoutMilliseconds);
          // With AutoReset off the timer stops after firing, and BufferReceivedData restarts it
          // when more bytes arrive.
          this.timer.AutoReset = false;

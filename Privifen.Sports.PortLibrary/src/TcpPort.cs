@@ -401,8 +401,8 @@ namespace Privifen.Sports.PortLibrary
       }
       catch (SocketException ex)
       {
-        // Error 995 means the socket was closed purposefully
-        if (ex.ErrorCode != 995)
+        // OperationAborted means the socket was closed purposefully
+        if ((SocketExceptionErrorCode)ex.ErrorCode != SocketExceptionErrorCode.OperationAborted)
         {
           errorString = WinsockError(ex.ErrorCode);
           Close();

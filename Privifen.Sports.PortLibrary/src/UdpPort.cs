@@ -238,8 +238,8 @@ namespace Privifen.Sports.PortLibrary
       }
       catch (SocketException ex)
       {
-        // Error 995 means the socket was closed purposefully
-        if (ex.ErrorCode != 995)
+        // OperationAborted means the socket was closed purposefully
+        if ((SocketExceptionErrorCode)ex.ErrorCode != SocketExceptionErrorCode.OperationAborted)
         {
           errorString = WinsockError(ex.ErrorCode);
           Close();
@@ -253,8 +253,8 @@ namespace Privifen.Sports.PortLibrary
         return;
       }
 
-      // The buffer stays null after a 995 error, when the socket was closed on purpose, so nothing
-      // is forwarded.
+      // The buffer stays null after OperationAborted, when the socket was closed on purpose, so
+      // nothing is forwarded.
       if (buffer != null)
         BufferReceivedData(buffer);
 
